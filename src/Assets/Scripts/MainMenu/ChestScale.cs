@@ -1,0 +1,30 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+public class ChestScale : MonoBehaviour
+{
+    public GameObject content;
+    static Transform trans;
+    static Vector3 saveTr;
+    public float x, t, o;
+    static bool isScrolling = false;
+    static ScrollRect sr;
+    
+    public ScrollRect srp;
+    // Start is called before the first frame update
+    void Start()
+    {
+        sr = srp;
+
+        trans = content.GetComponent<Transform>();
+        sr.inertia = true;
+    }
+    public void Scrolling(bool scroll)
+    {
+        isScrolling = scroll;
+    }
+    private void FixedUpdate()
+    {
+    }
+}
