@@ -26,5 +26,13 @@ public class ChestScale : MonoBehaviour
     }
     private void FixedUpdate()
     {
+        t += Time.deltaTime * o;
+        float scale = Mathf.Lerp(255, x, t);
+        transform.localScale = new Vector2(scale, scale);
+        if (!isScrolling)
+        {
+            saveTr = trans.position + sr.transform.position - transform.position;
+            trans.position = Vector3.Lerp(trans.position, saveTr, t);
+        }
     }
 }
