@@ -72,8 +72,9 @@ public static class Game
                 }
                 return true;
             case "show":
+                EngineLoop.Frame();
                 Show();
-                break;
+                return true;
             case "quit":
                 return false;
             default:
@@ -147,7 +148,7 @@ public static class Game
     }
 
     /// <summary>
-    /// Prints each shown object that shows something, at its screen point.
+    /// Prints each shown object that shows something, at its screen point, as the frame just run left it.
     /// </summary>
     static void Show()
     {

@@ -163,7 +163,6 @@ public static class MainMenuScene
         // The opened chest, the card drawn, take and sell; rate-us; the mine promo.
         oc.panel = Panel("ChestPanel", ui);
         var panel = oc.panel.transform;
-        oc.whiteBg = Picture("WhiteBg", panel, "WhiteBg").gameObject;
         oc.closeChest = Picture("ClosedChest", panel, "Chest0").gameObject;
         oc.opnChest = Hide(Picture("OpenedChest", panel, "OpenedChest0"));
         oc.choseCard = Picture("Card", panel, Cards.names[0]).gameObject;

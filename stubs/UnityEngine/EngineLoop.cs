@@ -10,7 +10,7 @@ namespace UnityEngine
 {
     public static class EngineLoop
     {
-        public class Routine
+        internal class Routine
         {
             public MonoBehaviour owner;
             public IEnumerator body;
@@ -34,11 +34,7 @@ namespace UnityEngine
         // A prefab: kept out of the scene, only copied by Instantiate.
         public static GameObject KeepOut(GameObject prefab)
         {
-            foreach (var g in Tree(prefab))
-            {
-                g.inScene = false;
-                objects.Remove(g);
-            }
+            Tree(prefab).ForEach(Remove);
             return prefab;
         }
 

@@ -115,7 +115,6 @@ namespace UnityEngine
     {
         internal static double now;
         public static float deltaTime = 0.02f;
-        public static float time => (float)now;
     }
 
     // The typed commands hold keys down and move the pointer.
