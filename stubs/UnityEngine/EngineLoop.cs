@@ -59,12 +59,12 @@ namespace UnityEngine
             behaviours.ForEach(b => Call(b, "Update"));
             foreach (var r in behaviours.SelectMany(b => b.routines).ToList())
             {
-                if (!r.done && Time.now >= r.until - 1e-4)
+                if (!r.done && Due(r.until))
                 {
                     Resume(r);
                 }
             }
-            foreach (var due in invokes.Where(i => Time.now >= i.at - 1e-4).ToList())
+            foreach (var due in invokes.Where(i => Due(i.at)).ToList())
             {
                 invokes.Remove(due);
                 var method = Method(due.owner.GetType(), due.method);
@@ -85,6 +85,12 @@ namespace UnityEngine
                 sceneToLoad = -1;
                 Load(scene);
             }
+        }
+
+        // A coroutine's wait or an Invoke's delay has run out; frames of 0.02 s add up to their time within rounding.
+        static bool Due(double at)
+        {
+            return Time.now >= at - 1e-4;
         }
 
         // Awake for every behaviour of an active object that has not had it yet.
