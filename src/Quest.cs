@@ -203,11 +203,11 @@ public class Quest : MonoBehaviour {
     }
     private void Update()
     {
-        if (Input.GetKey("a"))
+        if (Input.GetKey("a") && Debug.isDebugBuild)
         {
             PlayerPrefs.DeleteAll();
         }
-        if (Input.GetKey("s"))
+        if (Input.GetKey("s") && Debug.isDebugBuild)
         {
             PlayerPrefs.SetInt("gem", PlayerPrefs.GetInt("gem") + 10);
         }

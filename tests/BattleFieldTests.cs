@@ -131,6 +131,8 @@ public class BattleFieldTests : Play
         Assert.True(tower.sl.value < 1200);
         Assert.Equal(1.1f, unit.transform.GetChild(0).localScale.x, 3);
         Assert.Equal(700, tower.transform.localPosition.y);
+        Find<UpdateEnemies>("Activator").StartCoroutine("Disable");
+        Assert.Contains("Я MyUnit(Clone)", Run("wait 0.02"));
         Run("wait 10");
         Assert.False(unit.gameObject.activeSelf);
     }
@@ -148,6 +150,10 @@ public class BattleFieldTests : Play
         int enemies = Spawned("EnemyUnit");
         Run("wait 5");
         Assert.Equal(enemies, Spawned("EnemyUnit"));
+        Elixir.zapolnenie = 12;
+        Run("drag Hand0 540 1000", "wait 0.1");
+        Find<CardsII>("MyUnit(Clone)").Damage(5000);
+        Assert.Equal(1500, PlayerPrefs.GetInt("money"));
         Find<CardsII>("MyTower").Damage(5000);
         Assert.Equal(1, GameObject.Find("EndGamePorozhenie").transform.localScale.x);
     }

@@ -283,11 +283,16 @@ public class MainMenuTests : Play
     }
 
     [Fact]
-    public void KeysAddGemsAndWipeProgress()
+    public void KeysAddGemsAndWipeProgressInADevelopmentBuildOnly()
     {
         Run("key s");
         Assert.Equal(10, PlayerPrefs.GetInt("gem"));
         PlayerPrefs.SetString("clanName", "Wolf");
+        Debug.isDebugBuild = false;
+        Run("key s", "key a");
+        Debug.isDebugBuild = true;
+        Assert.Equal(10, PlayerPrefs.GetInt("gem"));
+        Assert.True(PlayerPrefs.HasKey("clanName"));
         Run("key a");
         Assert.False(PlayerPrefs.HasKey("clanName") || PlayerPrefs.HasKey("gem"));
     }

@@ -85,7 +85,6 @@ namespace UnityEngine
     public class GameObject : Object
     {
         public string tag = "Untagged";
-        public bool isStatic;
         public readonly Transform transform;
         internal bool active = true, kept, inScene = true;
         internal readonly List<Component> components = new List<Component>();

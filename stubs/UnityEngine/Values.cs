@@ -131,6 +131,13 @@ namespace UnityEngine
 
     public static class Debug
     {
+        // A development build: the Debug configuration, as `dotnet run` builds; a release build (-c Release) is not.
+#if DEBUG
+        public static bool isDebugBuild = true;
+#else
+        public static bool isDebugBuild = false;
+#endif
+
         public static void Log(object message)
         {
             Write("[log] " + message);

@@ -33,7 +33,7 @@ public class CardsII : MonoBehaviour
         {
             move = false;
         }
-        AI.endGame = false;
+        AI.endGame = GameObject.FindWithTag("MyTower") == null || GameObject.FindWithTag("VragTower") == null;
         im = GetComponent<Image>();
         activator = GameObject.Find("Activator");
         theEnd1 = GameObject.Find("EndGameWin");
@@ -56,7 +56,7 @@ public class CardsII : MonoBehaviour
             AI.endGame = true;
             theEnd2.transform.localScale = new Vector2(1, 1);
         }
-        if (GameObject.FindWithTag("VragTower") == null)
+        if (GameObject.FindWithTag("VragTower") == null && !AI.endGame)
         {
             PlayerPrefs.SetInt("money", PlayerPrefs.GetInt("money") + 1500);
             AI.endGame = true;
@@ -104,7 +104,7 @@ public class CardsII : MonoBehaviour
         {
             krug = false;          
         }
-        if(activator.isStatic)
+        if(ue.updating)
         {
             UpdateTheEnemies();
         }

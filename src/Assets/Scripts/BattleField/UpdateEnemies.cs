@@ -4,11 +4,12 @@ using UnityEngine;
 
 public class UpdateEnemies : MonoBehaviour
 {
+    public bool updating;
     public IEnumerator Disable()
     {
         Debug.Log("Disable");
-        gameObject.isStatic = true;
+        updating = true;
         yield return new WaitForSeconds(0.1f);
-        gameObject.isStatic = false;
+        updating = false;
     }
 }

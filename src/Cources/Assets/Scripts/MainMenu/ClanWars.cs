@@ -19,7 +19,7 @@ public class ClanWars : MonoBehaviour
     }
     private void Update()
     {
-        if (Input.GetKey("a"))
+        if (Input.GetKey("a") && Debug.isDebugBuild)
         {
             PlayerPrefs.DeleteKey("clanName");
         }
