@@ -28,7 +28,7 @@ public class Quest : MonoBehaviour {
     AudioSource collect;
     void Start()
     {
-        if (PlayerPrefs.HasKey("3g") == false)
+        if (PlayerPrefs.HasKey("4g") == false)
         {
             StartCoroutine(skokMinut());
         }
@@ -64,14 +64,14 @@ public class Quest : MonoBehaviour {
             time++;
             if (time > 10)
             {
-                if (PlayerPrefs.HasKey("2g") == false)
+                if (PlayerPrefs.HasKey("3g") == false)
                 {
                     bttn[3].interactable = true;
                 }
             }
             if (time > 25)
             {
-                if (PlayerPrefs.HasKey("3g") == false)
+                if (PlayerPrefs.HasKey("4g") == false)
                 {
                     bttn[4].interactable = true;
                 }
@@ -141,7 +141,7 @@ public class Quest : MonoBehaviour {
         {
             bttn[2].interactable = true;
         }
-        if (PlayerPrefs.HasKey("4g"))
+        if (PlayerPrefs.HasKey("2g"))
         {
             questi[2].SetActive(false);
         }
@@ -199,7 +199,7 @@ public class Quest : MonoBehaviour {
                 questi[11].SetActive(false);
             }
         }
-        txt[11].text = f.ToString() + " / 15";
+        txt[11].text = f.ToString() + " / 14";
     }
     private void Update()
     {

@@ -211,6 +211,28 @@ public class MainMenuTests : Play
     }
 
     [Fact]
+    public void EachQuestIsClosedByItsOwnClaimOnly()
+    {
+        PlayerPrefs.SetInt("2g", 2);
+        Run("click Quests", "wait 660", "click Reward3", "wait 900");
+        Assert.False(Shown("3"));
+        Assert.True(Find<Button>("Reward4").interactable);
+        Game.Begin();
+        Run("click Quests", "wait 60");
+        Assert.Equal("You are in the game 1 minutes", TextOf("QuestText4"));
+        PlayerPrefs.DeleteAll();
+        PlayerPrefs.SetInt("4g", 4);
+        for (int i = 0; i < 14; i++)
+        {
+            PlayerPrefs.SetInt(i + "count", 1);
+        }
+        Game.Begin();
+        Run("click Quests");
+        Assert.True(Shown("2"));
+        Assert.Equal("14 / 14", TextOf("QuestText11"));
+    }
+
+    [Fact]
     public void SocialLinksOpenAndPayTheFirstTimeOnly()
     {
         var output = Run("click YouTube", "click YouTube", "click Instagram", "click ChestGame", "click MineGame");
