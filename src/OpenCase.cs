@@ -25,15 +25,15 @@ public class OpenCase : MonoBehaviour
     public GameObject rateUs;
     public GameObject butnOpn;
 
-    private int f;
-    private int s;
-    private int t;
-    private int fo;
+    private int firstCards;
+    private int lastCards;
+    private int numChest;
+    private int price;
 
     Navigation nvg;
 
     AudioSource click;
-    AudioSource st;
+    AudioSource storeS;
 
     Income income;
     void Start()
@@ -41,30 +41,30 @@ public class OpenCase : MonoBehaviour
         income = FindObjectOfType<Income>();
         nvg = FindObjectOfType<Navigation>();
         click = GameObject.Find("click").GetComponent<AudioSource>();
-        st = GameObject.Find("StoreSound").GetComponent<AudioSource>();
+        storeS = GameObject.Find("StoreSound").GetComponent<AudioSource>();
     }
 
     public GameObject mine;
 
     public void FFirstCards(int firstCards)
     {
-        f = firstCards;
+        this.firstCards = firstCards;
     }
     public void LLastCards(int lastCards)
     {
-        s = lastCards;
+        this.lastCards = lastCards;
     }
     public void NNumChest(int numChest)
     {
-        t = numChest;
+        this.numChest = numChest;
 
-        OpenChest(f, s, t, fo, false);
+        OpenChest(firstCards, lastCards, numChest, price, false);
     }
     public void GNumChest(int numChest)
     {
-        t = numChest;
+        this.numChest = numChest;
 
-        OpenChest(f, s, t, fo, true);
+        OpenChest(firstCards, lastCards, numChest, price, true);
         if (rateUs.activeSelf)
         {
             rateUs.transform.localScale = new Vector2(0, 0);
@@ -72,7 +72,7 @@ public class OpenCase : MonoBehaviour
     }
     public void PPrice(int price)
     {
-        fo = price;
+        this.price = price;
     }
 
     public void OpenChest(int firstCards, int lastCards, int numChest, int price, bool isGem)
@@ -234,7 +234,7 @@ public class OpenCase : MonoBehaviour
     {
         sell.SetActive(false);
         take.SetActive(false);
-        st.Play();
+        storeS.Play();
         int price = 0;
         if (chose <= 21)
         {

@@ -21,9 +21,9 @@ public class Quest : MonoBehaviour {
         AddCards(100, 10);
         AllOpenChest();
     }
-    int q;
-    int m;
-    int g;
+    int quest;
+    int money;
+    int gem;
     Navigation nvg;
     AudioSource collect;
     void Start()
@@ -80,16 +80,16 @@ public class Quest : MonoBehaviour {
     }
     public void Questi(int i)
     {
-        q = i;
+        quest = i;
     }
     public void Money(int i)
     {
-        m = i;
+        money = i;
     }
     public void Gem(int i)
     {
-        g = i;
-        GiveReward(q, m, g);
+        gem = i;
+        GiveReward(quest, money, gem);
     }
     void GiveReward(int que, int money, int gem)
     {
@@ -181,17 +181,17 @@ public class Quest : MonoBehaviour {
     }
     void AllOpenChest()
     {
-        int f = 0;
+        int opened = 0;
         for (int i = 0; i < 14; i++)
         {
             if (PlayerPrefs.HasKey(i.ToString() + "count"))
             {
-                f++;
+                opened++;
             }
         }
         sl[11].maxValue = 14;
-        sl[11].value = f;
-        if (f == 14)
+        sl[11].value = opened;
+        if (opened == 14)
         {
             bttn[11].interactable = true;
             if (PlayerPrefs.HasKey("11g"))
@@ -199,7 +199,7 @@ public class Quest : MonoBehaviour {
                 questi[11].SetActive(false);
             }
         }
-        txt[11].text = f.ToString() + " / 14";
+        txt[11].text = opened.ToString() + " / 14";
     }
     private void Update()
     {

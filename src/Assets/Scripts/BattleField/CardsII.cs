@@ -67,8 +67,8 @@ public class CardsII : MonoBehaviour
     }
     public void Set()
     {
-        string v = PlayerPrefs.GetInt("Arena").ToString();
-        PlayerPrefs.SetInt("AvailableBattle" + v, PlayerPrefs.GetInt("Battle") + 1);
+        string arena = PlayerPrefs.GetInt("Arena").ToString();
+        PlayerPrefs.SetInt("AvailableBattle" + arena, PlayerPrefs.GetInt("Battle") + 1);
     }
     /// <summary>
     /// Получаем урон

@@ -39,12 +39,12 @@ public class ArenaChose : MonoBehaviour
     /// </summary>
     public void Get()
     {
-        string v = PlayerPrefs.GetInt("Arena").ToString();
-        if(!PlayerPrefs.HasKey("AvailableBattle" + v))
+        string arena = PlayerPrefs.GetInt("Arena").ToString();
+        if(!PlayerPrefs.HasKey("AvailableBattle" + arena))
         {
-            PlayerPrefs.SetInt("AvailableBattle" + v, 1);
+            PlayerPrefs.SetInt("AvailableBattle" + arena, 1);
         }
-        for(int i = 0; i < PlayerPrefs.GetInt("AvailableBattle" + v); i++)
+        for(int i = 0; i < PlayerPrefs.GetInt("AvailableBattle" + arena); i++)
         {
             btnsBattle[i].interactable = true;
         }

@@ -41,20 +41,20 @@ public class CountCards : MonoBehaviour
     }
     public void Sell()
     {
-        int g = 0;
+        int index = 0;
         for(int i = 0; i < allObje.Length; i++)
         {
             if (EventSystem.current.currentSelectedGameObject.transform.parent.transform.parent.name == allObje[i].name)
             {
-                g = i;
+                index = i;
                 break;
             }
         }
-        if (PlayerPrefs.GetInt(allObje[g].name) >= 1)
+        if (PlayerPrefs.GetInt(allObje[index].name) >= 1)
         {
-            PlayerPrefs.SetInt(allObje[g].name, PlayerPrefs.GetInt(allObje[g].name) - 1);
+            PlayerPrefs.SetInt(allObje[index].name, PlayerPrefs.GetInt(allObje[index].name) - 1);
             PlayerPrefs.SetInt("Sell", PlayerPrefs.GetInt("Sell") + 1);
-            if (g > 21)
+            if (index > 21)
             {
                 PlayerPrefs.SetInt("money", PlayerPrefs.GetInt("money") + 500);
             }
