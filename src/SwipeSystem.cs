@@ -13,11 +13,11 @@ public class SwipeSystem : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (Vector2.Distance(navigBar.transform.position, targetScreen.transform.position) > 0)
+        if (Vector2.Distance(navigBar.transform.position, targetScreen.position) > 0)
         {
             navigBar.transform.position = Vector2.MoveTowards(navigBar.transform.position, targetScreen.position, Time.deltaTime * 5 * Vector2.Distance(navigBar.transform.position, targetScreen.position));
         }
-        if (Vector2.Distance(footSlide.transform.position, targetFoot.transform.position) > 0)
+        if (Vector2.Distance(footSlide.transform.position, targetFoot.position) > 0)
         {
             footSlide.transform.position = Vector2.MoveTowards(footSlide.transform.position, targetFoot.position, Time.deltaTime * 5 * Vector2.Distance(footSlide.transform.position, targetFoot.position));
 

@@ -27,7 +27,7 @@ public class Ads : MonoBehaviour
         parameters[parametersName] = valueGems;
         FB.LogAppEvent(
             eventName,
-            (float)valueGems,
+            valueGems,
             parameters
         );
     }

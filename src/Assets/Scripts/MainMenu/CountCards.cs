@@ -20,8 +20,8 @@ public class CountCards : MonoBehaviour
         nvg = FindObjectOfType<Navigation>();
         for (int i = 0; i < allObje.Length; i++)
         {
-            txt[i] = allObje[i].transform.GetChild(0).transform.GetChild(0).transform.GetChild(0).GetComponent<Text>();
-            allObje[i].transform.GetChild(0).transform.GetChild(1).GetComponent<Button>().onClick.AddListener(Sell);
+            txt[i] = allObje[i].transform.GetChild(0).GetChild(0).GetChild(0).GetComponent<Text>();
+            allObje[i].transform.GetChild(0).GetChild(1).GetComponent<Button>().onClick.AddListener(Sell);
         }
     }
     public void Refresh()
@@ -44,7 +44,7 @@ public class CountCards : MonoBehaviour
         int index = 0;
         for(int i = 0; i < allObje.Length; i++)
         {
-            if (EventSystem.current.currentSelectedGameObject.transform.parent.transform.parent.name == allObje[i].name)
+            if (EventSystem.current.currentSelectedGameObject.transform.parent.parent.name == allObje[i].name)
             {
                 index = i;
                 break;
